@@ -1,0 +1,19 @@
+using EntityStates;
+using R2API;
+using RoR2;
+using RoR2.Projectile;
+using UnityEngine;
+using DBZUtils;
+using System.Reflection.Emit;
+
+namespace Cell
+{
+    class SpecialKamehameha : BaseKamehamehaState
+    {
+        public override void OnEnter()
+        {
+            base.baseKiCost = .55f;
+            base.OnEnter();
+        }
+    }
+}
