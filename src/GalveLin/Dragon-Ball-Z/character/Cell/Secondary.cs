@@ -1,0 +1,8 @@
+using DBZUtils;
+
+namespace Cell
+{
+    class Secondary : BaseSequencedKiBlastState
+    {
+    }
+}
