@@ -47,8 +47,7 @@ namespace BepInEx.Configuration
     {
         private readonly string configFilePath;
         private readonly Dictionary<(string Section, string Key), string> savedValues = new Dictionary<(string Section, string Key), string>();
-        private readonly Dictionary<(string Section, string Key), object> entries = new Dictionary<(string Section, string Key), object>();
-        private readonly Dictionary<(string Section, string Key), string> descriptions = new Dictionary<(string Section, string Key), string>();
+        private readonly Dictionary<(string Section, string Key), (object Entry, string Description)> entries = new Dictionary<(string Section, string Key), (object Entry, string Description)>();
 
         public ConfigFile(string configPath)
         {
@@ -61,15 +60,18 @@ namespace BepInEx.Configuration
                 if (line.StartsWith("[") && line.EndsWith("]"))
                     section = line.Substring(1, line.Length - 2);
                 else if (!line.StartsWith("#") && line.Contains("="))
-                    savedValues[(section, line.Substring(0, line.IndexOf('=')).Trim())] = line.Substring(line.IndexOf('=') + 1).Trim();
+                {
+                    string[] setting = line.Split('=', 2);
+                    savedValues[(section, setting[0].Trim())] = setting[1].Trim();
+                }
             }
         }
 
         public ConfigEntry<T> Bind<T>(ConfigDefinition configDefinition, T defaultValue, ConfigDescription configDescription)
         {
             var setting = (configDefinition.Section, configDefinition.Key);
-            if (entries.TryGetValue(setting, out object bound))
-                return (ConfigEntry<T>)bound;
+            if (entries.TryGetValue(setting, out var bound))
+                return (ConfigEntry<T>)bound.Entry;
             ConfigEntry<T> entry = new ConfigEntry<T> { Value = defaultValue };
             if (savedValues.TryGetValue(setting, out string saved))
             {
@@ -81,8 +83,7 @@ namespace BepInEx.Configuration
                 {
                 }
             }
-            entries[setting] = entry;
-            descriptions[setting] = configDescription.Description;
+            entries[setting] = (entry, configDescription.Description);
             savedValues[setting] = entry.Value is bool flag ? (flag ? "true" : "false") : Convert.ToString(entry.Value, CultureInfo.InvariantCulture);
             Save();
             return entry;
@@ -96,8 +97,8 @@ namespace BepInEx.Configuration
                 text.AppendLine($"[{section.Key}]");
                 foreach (var setting in section)
                 {
-                    if (descriptions.TryGetValue(setting.Key, out string description) && description != "")
-                        text.AppendLine("# " + description);
+                    if (entries.TryGetValue(setting.Key, out var bound) && bound.Description != "")
+                        text.AppendLine("# " + bound.Description);
                     text.AppendLine($"{setting.Key.Key} = {setting.Value}");
                 }
                 text.AppendLine();
