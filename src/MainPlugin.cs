@@ -56,10 +56,9 @@ namespace Cell
         {
             GameObject model = Assets.MainAssetBundle.LoadAsset<GameObject>("CL1");
             SurvivorDef survivorDef = null;
-            ChildLocator childLocator = model.GetComponent<ChildLocator>();
 
             CharacterBody bodyPrefabBodyComponent = DBZSurvivors.SetupNewDBZSurvivor(model, SURVIVORNAME, out survivorDef);
-            bodyPrefabBodyComponent.name = SURVIVORNAME + "Body"; ;
+            bodyPrefabBodyComponent.name = SURVIVORNAME + "Body";
             bodyPrefabBodyComponent.baseNameToken = SURVIVORNAMEKEY + "_NAME";
             bodyPrefabBodyComponent.subtitleNameToken = SURVIVORNAMEKEY + "_SUBTITLE";
 
@@ -106,7 +105,7 @@ namespace Cell
             //add components
             KiBehaviour ki = bodyPrefabBodyComponent.GetComponent<KiBehaviour>();
             ki.hasPowerup = true;
-            bodyPrefabBodyComponent.GetComponent<KiBehaviour>().passiveRegen = true;
+            ki.passiveRegen = true;
 
             //add voicelines
             DBZSurvivorDef def = ScriptableObject.CreateInstance<DBZSurvivorDef>();

@@ -4,7 +4,6 @@ using RoR2;
 using RoR2.Projectile;
 using UnityEngine;
 using DBZUtils;
-using System.Reflection.Emit;
 
 namespace Cell
 {

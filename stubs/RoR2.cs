@@ -107,10 +107,6 @@ namespace RoR2
     {
     }
 
-    public class ChildLocator : MonoBehaviour
-    {
-    }
-
     public static class ViewablesCatalog
     {
         public class Node
